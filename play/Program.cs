@@ -116,6 +116,7 @@ public static class Program
         }
 
         countDown.People = new Peoples[8];
+        mainScript.People = countDown.People;
         countDown.ToBeDisableTheirColider = new GameObject[24];
         for (int n = 0; n < 8; n++)
         {

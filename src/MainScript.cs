@@ -15,7 +15,7 @@ public class MainScript : MonoBehaviour
     public GameObject[] obj_hair;
     public GameObject obj;
 
-    private Peoples[] People = new Peoples[8];
+    public Peoples[] People = new Peoples[8];
 
     private int k = 1;
 

@@ -228,4 +228,18 @@ public class GameTests
         Play("leave 0 hat");
         Assert.Equal(0f, Renderer(0, "hat").material.color.a);
     }
+
+    [Fact]
+    public void Level1FlagsTheCharactersWearingCostum03AsSurvivors()
+    {
+        CountDown countDown = StartGame();
+        foreach (Peoples people in countDown.People)
+        {
+            people.survive = true;
+        }
+        countDown.People[1].Costum03 = true;
+        countDown.People[6].Costum03 = true;
+        countDown.mainScript.level1();
+        Assert.Equal(new[] { 1, 6 }, Enumerable.Range(0, 8).Where(n => countDown.People[n].survive));
+    }
 }
