@@ -8,6 +8,7 @@ public class Switch_Hats : MonoBehaviour
     Peoples People = new Peoples();
 
     public GameObject obj;
+    private float brightening;
     // Start is called before the first frame update
     void Start()
     {
@@ -17,7 +18,7 @@ public class Switch_Hats : MonoBehaviour
 
     /// <summary>
     /// A hidden hat is made visible on hover, while a shown hat is brightened by 0.1 per channel.
-    /// OnMouseExit undoes each case, so a click between enter and exit changes which undo runs.
+    /// The brightening is kept, so OnMouseExit takes back only what was added even after a click.
     /// </summary>
     void OnMouseEnter()
     {
@@ -38,12 +39,13 @@ public class Switch_Hats : MonoBehaviour
             c.g += 0.1f;
             c.b += 0.1f;
             renderer.material.color = c;
+            brightening = 0.1f;
         }
     }
 
     /// <summary>
-    /// For a shown hat it subtracts the 0.1 brightening and forces alpha to 1; for NoHat it hides
-    /// it again with alpha 0.
+    /// It subtracts the brightening that OnMouseEnter added, then forces alpha to 1 for a shown hat;
+    /// for NoHat it hides it again with alpha 0.
     /// </summary>
     void OnMouseExit()
     {
@@ -54,18 +56,22 @@ public class Switch_Hats : MonoBehaviour
         {
             Renderer renderer = GetComponent<Renderer>();
             Color c = renderer.material.color;
+            c.r -= brightening;
+            c.g -= brightening;
+            c.b -= brightening;
             c.a = 0;
             renderer.material.color = c;
         }
         else if(spriteRenderer.sprite == loadHat) {
             Renderer renderer = GetComponent<Renderer>();
             Color c = renderer.material.color;
-            c.r -= 0.1f;
-            c.g -= 0.1f;
-            c.b -= 0.1f;
+            c.r -= brightening;
+            c.g -= brightening;
+            c.b -= brightening;
             c.a = 1;
             renderer.material.color = c;
         }
+        brightening = 0;
     }
 
     /// <summary>

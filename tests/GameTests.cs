@@ -227,6 +227,12 @@ public class GameTests
         Assert.Equal(1f, Renderer(0, "hat").material.color.a);
         Play("leave 0 hat");
         Assert.Equal(0f, Renderer(0, "hat").material.color.a);
+
+        Play("hover 0 hat", "click 0 hat", "leave 0 hat");
+        Assert.Equal(new Color(1, 1, 1, 1), Renderer(0, "hat").material.color);
+        Play("hover 0 hat", "click 0 hat", "leave 0 hat");
+        Color hat = Renderer(0, "hat").material.color;
+        Assert.All(new[] { hat.r, hat.g, hat.b }, v => Assert.Equal(1f, v, 3));
     }
 
     [Fact]
