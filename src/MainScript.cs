@@ -103,9 +103,7 @@ public class MainScript : MonoBehaviour
                 spriteRenderer.sprite = loadNoHat;
 
                 Renderer renderer = obj_hat[i].GetComponent<Renderer>();
-                Color c = new Color();
-
-                c = renderer.material.color;
+                Color c = renderer.material.color;
                 c.a = 0;
                 renderer.material.color = c;
             }
@@ -117,10 +115,6 @@ public class MainScript : MonoBehaviour
     /// Counts and flags characters by the Costum03 flag of Peoples, not by their sprites.
     /// </summary>
     public void level1() {
-
-        Sprite loadCostum1 = Resources.Load("Costum3", typeof(Sprite)) as Sprite;
-
-        Sprite loadWhiteskin= Resources.Load("WhiteSkin", typeof(Sprite)) as Sprite;
 
         for (int i = 0; i < 8; i++)
         {
