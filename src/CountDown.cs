@@ -196,10 +196,10 @@ public class CountDown : MonoBehaviour {
             {
 
 
-                string spriteName1 = people.transform.Find("SpriteSkin").GetComponent<SpriteRenderer>().sprite.name;
-                string spriteName2 = people.transform.Find("SpriteCostum").GetComponent<SpriteRenderer>().sprite.name;
+                string skinName = people.transform.Find("SpriteSkin").GetComponent<SpriteRenderer>().sprite.name;
+                string costumName = people.transform.Find("SpriteCostum").GetComponent<SpriteRenderer>().sprite.name;
 
-                if (spriteName1 == thisAccSkin && spriteName2 == thisAccCus)
+                if (skinName == thisAccSkin && costumName == thisAccCus)
                 {
                     
                     people.survive=true;
@@ -227,10 +227,10 @@ public class CountDown : MonoBehaviour {
               
 
 
-                string spriteName1 = people.transform.Find("SpriteSkin").GetComponent<SpriteRenderer>().sprite.name;
-                string spriteName2 = people.transform.Find("SpriteHat").GetComponent<SpriteRenderer>().sprite.name;
+                string skinName = people.transform.Find("SpriteSkin").GetComponent<SpriteRenderer>().sprite.name;
+                string hatName = people.transform.Find("SpriteHat").GetComponent<SpriteRenderer>().sprite.name;
                
-                if (spriteName1 == thisAccSkin && spriteName2 == thisAccHat)
+                if (skinName == thisAccSkin && hatName == thisAccHat)
                 {
                     
                    
@@ -254,10 +254,10 @@ public class CountDown : MonoBehaviour {
                
                 
                 
-                string spriteName1 = people.transform.Find("SpriteCostum").GetComponent<SpriteRenderer>().sprite.name;
-                string spriteName2 = people.transform.Find("SpriteSkin").GetComponent<SpriteRenderer>().sprite.name;
+                string costumName = people.transform.Find("SpriteCostum").GetComponent<SpriteRenderer>().sprite.name;
+                string skinName = people.transform.Find("SpriteSkin").GetComponent<SpriteRenderer>().sprite.name;
               
-                if (spriteName1 == thisAccCus)
+                if (costumName == thisAccCus)
                 {
                     
                    
